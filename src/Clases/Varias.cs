@@ -5,7 +5,6 @@ using System.Linq;
 using System.Media;
 using System.Text;
 using System.IO;
-using WSAFIPFE;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;

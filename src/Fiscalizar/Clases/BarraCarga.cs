@@ -1,5 +1,3 @@
-using PririLio.Abm;
-using PririLio.Parametros.UserControls;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

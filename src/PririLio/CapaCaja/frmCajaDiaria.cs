@@ -3,8 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using WSAFIPFE;
-using Microsoft.Reporting.WinForms;
 
 namespace PririLio.CapaCaja
 {

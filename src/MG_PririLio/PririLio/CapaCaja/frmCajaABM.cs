@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using PririLio.Clases;
-using PririLio.Properties;
 
 namespace PririLio.CapaCaja
 {

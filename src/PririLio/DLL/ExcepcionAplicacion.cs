@@ -1,0 +1,8 @@
+using System;
+
+namespace PririLio
+{
+    public class ExcepcionAplicacion : Exception
+    {
+    }
+}
