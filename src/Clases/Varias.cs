@@ -766,7 +766,7 @@ namespace PririLio.Clases
             if (Escritura > 0 && Folio > 0)
             {
 
-                Whoy = "SELECT * FROM ASUNTOS WHERE YEAR(FECHA) = " + Fecha_Escritura.Year + " AND NRO = " + Escritura + " AND FOLIO = " + Folio;
+                Whoy = "SELECT * FROM ASUNTOS WHERE YEAR(FECHA) = " + Fecha_Escritura.Year + " AND NUMERO = " + Escritura + " AND FOLIO = " + Folio;
 
                 SqlCommand Comando = new SqlCommand(Whoy, Conectar);
                 SqlDataReader Registro = null;

@@ -88,18 +88,18 @@ namespace PririLio.Clases
                             " ORDER BY PRIORITARIO DESC", CnAgenda);
                         cmdAgenda.Parameters.AddWithValue("@C_USUARIO", Program.Variables.WC_Usuario);
                         System.Data.SqlClient.SqlDataReader DRsAgenda = null;
-                        Cn.Open();
-                        DRsAgenda = cmd.ExecuteReader();
+                        CnAgenda.Open();
+                        DRsAgenda = cmdAgenda.ExecuteReader();
                         if (DRsAgenda.HasRows)
                         {
                             DRsAgenda.Read();
-                            var ID = Convert.ToInt32(DRs["ID_SERVER"].ToString());
-                            EnviarCorreo.Enviar_Mail(ID, DRs["EMAIL"].ToString(), "Hoy a las " + Hora, DRsAgenda["ACTO"].ToString(), "");
+                            var ID = Convert.ToInt32(DRsAgenda["ID_SERVER"].ToString());
+                            EnviarCorreo.Enviar_Mail(ID, DRsAgenda["NOMBRE"].ToString(), "Hoy a las " + Hora, DRs["ACTO"].ToString(), "");
                         }
                         CnAgenda.Close();
                         strsql = "UPDATE  MENSAJES_USUARIOS SET EMAIL = @EMAIL WHERE ID_MENSAJE = @ID_MENSAJE";
                         cmdAgenda = new System.Data.SqlClient.SqlCommand(strsql, CnAgenda);
-                        cmdAgenda.Parameters.AddWithValue("@EMAIL", Convert.ToByte(DRs["EMAIL"].ToString()));
+                        cmdAgenda.Parameters.AddWithValue("@EMAIL", 0);
                         cmdAgenda.Parameters.AddWithValue("@ID_MENSAJE", DRs["ID_MENSAJE"].ToString());
                         CnAgenda.Open();
                         cmdAgenda.ExecuteNonQuery();

@@ -28,6 +28,8 @@ namespace PririLio.CapaCaja
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.Impresion = new System.Windows.Forms.Button();
+            this.CierreCaja = new System.Windows.Forms.Button();
+            this.MSalir = new System.Windows.Forms.Button();
             this.LSaldo = new System.Windows.Forms.Label();
             this.Fecha = new System.Windows.Forms.MonthCalendar();
             this.dtMov = new System.Windows.Forms.DataGridView();
@@ -82,6 +84,8 @@ namespace PririLio.CapaCaja
             // 
             this.splitContainer2.Panel1.BackColor = System.Drawing.SystemColors.ActiveCaptionText;
             this.splitContainer2.Panel1.Controls.Add(this.Impresion);
+            this.splitContainer2.Panel1.Controls.Add(this.CierreCaja);
+            this.splitContainer2.Panel1.Controls.Add(this.MSalir);
             this.splitContainer2.Panel1.Controls.Add(this.LSaldo);
             this.splitContainer2.Panel1.Controls.Add(this.Fecha);
             this.splitContainer2.Panel1.Paint += new System.Windows.Forms.PaintEventHandler(this.splitContainer2_Panel1_Paint);
@@ -103,6 +107,30 @@ namespace PririLio.CapaCaja
             this.Impresion.TabIndex = 2;
             this.Impresion.UseVisualStyleBackColor = true;
             this.Impresion.Click += new System.EventHandler(this.Impresion_Click);
+            // 
+            // CierreCaja
+            // 
+            this.CierreCaja.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.CierreCaja.ForeColor = System.Drawing.Color.White;
+            this.CierreCaja.Location = new System.Drawing.Point(12, 18);
+            this.CierreCaja.Name = "CierreCaja";
+            this.CierreCaja.Size = new System.Drawing.Size(68, 43);
+            this.CierreCaja.TabIndex = 3;
+            this.CierreCaja.Text = "Cierre de caja";
+            this.CierreCaja.UseVisualStyleBackColor = true;
+            this.CierreCaja.Click += new System.EventHandler(this.CierreCaja_Click);
+            // 
+            // MSalir
+            // 
+            this.MSalir.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.MSalir.ForeColor = System.Drawing.Color.White;
+            this.MSalir.Location = new System.Drawing.Point(12, 67);
+            this.MSalir.Name = "MSalir";
+            this.MSalir.Size = new System.Drawing.Size(68, 43);
+            this.MSalir.TabIndex = 4;
+            this.MSalir.Text = "Salir";
+            this.MSalir.UseVisualStyleBackColor = true;
+            this.MSalir.Click += new System.EventHandler(this.MSalir_Click);
             // 
             // LSaldo
             // 
@@ -238,6 +266,7 @@ namespace PririLio.CapaCaja
             this.Borrar.Name = "Borrar";
             this.Borrar.Size = new System.Drawing.Size(125, 22);
             this.Borrar.Text = "Borrar";
+            this.Borrar.Click += new System.EventHandler(this.Borrar_Click);
             // 
             // frmCajaDiaria
             // 
@@ -275,5 +304,7 @@ namespace PririLio.CapaCaja
         private System.Windows.Forms.ToolStripMenuItem Borrar;
         private System.Windows.Forms.Label LSaldo;
         private System.Windows.Forms.Button Impresion;
+        private System.Windows.Forms.Button CierreCaja;
+        private System.Windows.Forms.Button MSalir;
     }
 }

@@ -89,7 +89,7 @@ namespace PririLio.CapaCaja
                 SqlBase.Close();
                 SqlCadena = "INSERT INTO CAJA(FECHA, IMPORTE) VALUES (@FECHA, @IMPORTE)";
                 SqlCommandValor = new SqlCommand(SqlCadena, SqlBase);
-                SqlCommandValor.Parameters.Add("@FECHA", System.Data.SqlDbType.Date).Value = Convert.ToDateTime(DateTime.Now);
+                SqlCommandValor.Parameters.Add("@FECHA", System.Data.SqlDbType.Date).Value = WFecha;
                 SqlCommandValor.Parameters.Add("@IMPORTE", System.Data.SqlDbType.Decimal).Value = 0;
                 SqlBase.Open();
                 SqlCommandValor.ExecuteNonQuery();
@@ -383,7 +383,7 @@ namespace PririLio.CapaCaja
 
         private void Fecha_DateChanged(object sender, DateRangeEventArgs e)
         {
-            DataTValor.Clear();
+            Cargo_Inicio();
             Cargo_Valores();
         }
 
@@ -409,6 +409,13 @@ namespace PririLio.CapaCaja
                 NuevoCaja.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
                 NuevoCaja.ShowDialog();
             }
+        }
+
+        private void Borrar_Click(object sender, EventArgs e)
+        {
+            frmCajaABM BorroCaja = new frmCajaABM("B", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Convert.ToDateTime(Fecha.SelectionStart.Date));
+            BorroCaja.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
+            BorroCaja.ShowDialog();
         }
 
         private void MSalir_Click(object sender, EventArgs e)

@@ -141,6 +141,9 @@ namespace PririLio.CapaCaja
                     Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
                     this.Close();
                     break;
+                case "B":
+                    Borrar_Click(sender, e);
+                    break;
             }
         }
 
@@ -185,7 +188,7 @@ namespace PririLio.CapaCaja
 
         private void Retroceder_Click(object sender, EventArgs e)
         {
-            BuscoRegistro("SELECT * FROM CAJA_CHICA WHERE FECHA = @FECHA AND ID_CAJA_CHICA < @ID_CAJA_CHICA",
+            BuscoRegistro("SELECT * FROM CAJA_CHICA WHERE FECHA = @FECHA AND ID_CAJA_CHICA < @ID_CAJA_CHICA ORDER BY ID_CAJA_CHICA DESC",
                 new SqlParameter("@FECHA", SqlDbType.Date) { Value = WFECHA },
                 new SqlParameter("@ID_CAJA_CHICA", WID));
         }
@@ -199,7 +202,11 @@ namespace PririLio.CapaCaja
 
         private void Borrar_Click(object sender, EventArgs e)
         {
-            
+            SqlConnection Con = new SqlConnection(Program.Variables.WBaseMG);
+            SqlCommand cmd = new SqlCommand("DELETE FROM CAJA_CHICA WHERE ID_CAJA_CHICA = @ID_CAJA_CHICA", Con);
+            cmd.Parameters.AddWithValue("@ID_CAJA_CHICA", WID);
+            Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
+            this.Close();
         }
 
         private void Salir_Click(object sender, EventArgs e)
