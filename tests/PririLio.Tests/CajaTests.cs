@@ -114,6 +114,7 @@ namespace PririLio.Tests
                     Pantalla.Cerrar(),
                     Pantalla.En<frmCajaABM>(f =>
                     {
+                        Pantalla.Campo<ComboBox>(f, "comboConceptos").SelectedIndex = 1;
                         Pantalla.Campo<TextBox>(f, "textBox1").Text = "Escritura 12";
                         Pantalla.Campo<TextBox>(f, "textBox2").Text = "1.250,00";
                         Pantalla.Clic(f, "Confirma");
@@ -125,8 +126,9 @@ namespace PririLio.Tests
                 Assert.Contains("Debe un valor", Pantalla.Mensajes.Single());
                 DataRow fila = Valores(caja).Rows[1];
                 Assert.Equal("Escritura 12", fila["OBSERVACION"]);
-                Assert.Equal(1250m, fila["INGRESO"]);
-                Assert.Equal(1350m, fila["SALDO"]);
+                Assert.Equal("Sellado", fila["DESCRIPCION"]);
+                Assert.Equal(1250m, fila["EGRESO"]);
+                Assert.Equal(-1150m, fila["SALDO"]);
                 caja.Close();
             }
         }
