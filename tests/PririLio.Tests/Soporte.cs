@@ -76,6 +76,37 @@ namespace PririLio.Tests
         }
     }
 
+    // A local SMTP server (Debian's python3-aiosmtpd) that keeps each message in a Maildir.
+    public sealed class ServidorCorreo : IDisposable
+    {
+        public readonly int Puerto = BaseDePrueba.PuertoLibre();
+        readonly string carpeta = Path.Combine(Path.GetTempPath(), "correo-" + Guid.NewGuid().ToString("N"));
+        readonly Process servidor;
+
+        public ServidorCorreo()
+        {
+            servidor = Process.Start(new ProcessStartInfo("/usr/bin/python3",
+                "-m aiosmtpd -n -l 127.0.0.1:" + Puerto + " -c aiosmtpd.handlers.Mailbox " + carpeta) { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.1", Puerto).Close(); return; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+        }
+
+        public string[] Recibidos()
+        {
+            string nuevos = Path.Combine(carpeta, "new");
+            return Directory.Exists(nuevos) ? Directory.GetFiles(nuevos).Select(File.ReadAllText).ToArray() : new string[0];
+        }
+
+        public void Dispose()
+        {
+            servidor.Kill();
+            servidor.WaitForExit();
+        }
+    }
+
     // Answers the dialogs that a screen opens with ShowDialog (and MessageBox), one step each,
     // from a timer that runs inside the dialog's own message loop (each step after the tick returns:
     // Mono does not tick a timer again while its handler runs).

@@ -26,46 +26,46 @@ namespace PririLio.CapaCaja
 
         private void Documento_PrintPage(object sender, PrintPageEventArgs e)
         {
+            // Se dibuja en puntos; los márgenes vienen en centésimos de pulgada
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            float Escala = 72f / 100f;
             Font Titulo = new Font("Arial", 12, FontStyle.Bold);
             Font Letra = new Font("Arial", 9);
             Font Negrita = new Font("Arial", 9, FontStyle.Bold);
-            float Alto = Letra.GetHeight(e.Graphics) + 4;
-            float X = e.MarginBounds.Left;
-            float Y = e.MarginBounds.Top;
-            float Ancho = e.MarginBounds.Width;
-            // Descripción, Observación, Ingreso, Egreso, Saldo
-            float[] Columnas = { X, X + Ancho * 0.28f, X + Ancho * 0.58f, X + Ancho * 0.72f, X + Ancho * 0.86f };
-            StringFormat Derecha = new StringFormat { Alignment = StringAlignment.Far };
+            float Alto = e.Graphics.MeasureString("Ág", Letra).Height + 4;
+            float X = e.MarginBounds.Left * Escala;
+            float Y = e.MarginBounds.Top * Escala;
+            float Ancho = e.MarginBounds.Width * Escala;
+            // Descripción, Observación, Ingreso, Egreso, Saldo (los importes alineados a la derecha de su columna)
+            float[] Columnas = { X, X + Ancho * 0.28f, X + Ancho * 0.72f, X + Ancho * 0.86f, X + Ancho };
 
             e.Graphics.DrawString(WTitulo, Titulo, Brushes.Black, X, Y);
             Y = Y + e.Graphics.MeasureString(WTitulo, Titulo).Height + 10;
-
-            e.Graphics.DrawString("Descripción", Negrita, Brushes.Black, Columnas[0], Y);
-            e.Graphics.DrawString("Observación", Negrita, Brushes.Black, Columnas[1], Y);
-            e.Graphics.DrawString("Ingreso", Negrita, Brushes.Black, new RectangleF(Columnas[2], Y, Ancho * 0.14f, Alto), Derecha);
-            e.Graphics.DrawString("Egreso", Negrita, Brushes.Black, new RectangleF(Columnas[3], Y, Ancho * 0.14f, Alto), Derecha);
-            e.Graphics.DrawString("Saldo", Negrita, Brushes.Black, new RectangleF(Columnas[4], Y, Ancho * 0.14f, Alto), Derecha);
-            Y = Y + Alto;
-            e.Graphics.DrawLine(Pens.Black, X, Y, X + Ancho, Y);
-            Y = Y + 2;
+            Fila(e.Graphics, Negrita, Columnas, Y, "Descripción", "Observación", "Ingreso", "Egreso", "Saldo");
+            Y = Y + Alto + 4;
 
             while (WFila < WTabla.Rows.Count)
             {
-                if (Y + Alto > e.MarginBounds.Bottom)
+                if (Y + Alto > e.MarginBounds.Bottom * Escala)
                 {
                     e.HasMorePages = true;
                     return;
                 }
-                DataRow Fila = WTabla.Rows[WFila];
-                e.Graphics.DrawString(Fila["DESCRIPCION"].ToString(), Letra, Brushes.Black, new RectangleF(Columnas[0], Y, Ancho * 0.28f, Alto));
-                e.Graphics.DrawString(Fila["OBSERVACION"].ToString(), Letra, Brushes.Black, new RectangleF(Columnas[1], Y, Ancho * 0.30f, Alto));
-                e.Graphics.DrawString(Importe(Fila["INGRESO"]), Letra, Brushes.Black, new RectangleF(Columnas[2], Y, Ancho * 0.14f, Alto), Derecha);
-                e.Graphics.DrawString(Importe(Fila["EGRESO"]), Letra, Brushes.Black, new RectangleF(Columnas[3], Y, Ancho * 0.14f, Alto), Derecha);
-                e.Graphics.DrawString(Importe(Fila["SALDO"]), Letra, Brushes.Black, new RectangleF(Columnas[4], Y, Ancho * 0.14f, Alto), Derecha);
+                DataRow Datos = WTabla.Rows[WFila];
+                Fila(e.Graphics, Letra, Columnas, Y, Datos["DESCRIPCION"].ToString(), Datos["OBSERVACION"].ToString(),
+                    Importe(Datos["INGRESO"]), Importe(Datos["EGRESO"]), Importe(Datos["SALDO"]));
                 Y = Y + Alto;
                 WFila++;
             }
             e.HasMorePages = false;
+        }
+
+        private void Fila(Graphics g, Font Letra, float[] Columnas, float Y, params string[] Textos)
+        {
+            g.DrawString(Textos[0], Letra, Brushes.Black, Columnas[0], Y);
+            g.DrawString(Textos[1], Letra, Brushes.Black, Columnas[1], Y);
+            for (int i = 2; i < 5; i++)
+                g.DrawString(Textos[i], Letra, Brushes.Black, Columnas[i] - g.MeasureString(Textos[i], Letra).Width, Y);
         }
 
         private string Importe(object Valor)
