@@ -44,6 +44,7 @@ namespace PririLio.Tests
             var antes = Directory.Exists(salida) ? Directory.GetFiles(salida) : new string[0];
             var impresion = new frmImpresion(tabla, "Caja Diaria del día 11 de diciembre de 2026");
             impresion.Show();
+            for (int i = 0; i < 20; i++, Thread.Sleep(50)) System.Windows.Forms.Application.DoEvents();
             Pantalla.Clic(impresion, "Imprimir");
             impresion.Close();
 

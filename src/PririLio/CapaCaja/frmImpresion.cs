@@ -76,6 +76,8 @@ namespace PririLio.CapaCaja
 
         private void Imprimir_Click(object sender, EventArgs e)
         {
+            // la vista previa deja su propio controlador en el documento
+            Documento.PrintController = new StandardPrintController();
             Documento.Print();
         }
 
