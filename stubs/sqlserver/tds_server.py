@@ -56,8 +56,7 @@ def stored(dt):
     return dt.strftime("%Y-%m-%d %H:%M:%S")
 
 
-for name in ("DATE",):
-    sqlite3.register_converter(name, lambda b: SqlDate(parse_stored(b)))
+sqlite3.register_converter("DATE", lambda b: SqlDate(parse_stored(b)))
 for name in ("DATETIME", "DATETIME2", "SMALLDATETIME"):
     sqlite3.register_converter(name, lambda b: SqlDateTime(parse_stored(b)))
 sqlite3.register_converter("BIT", lambda b: SqlBit(bool(int(float(b)))))

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.Odbc;
-using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -20,9 +19,9 @@ namespace PririLio.Tests
         public ServidorPostgres()
         {
             Directory.CreateDirectory(carpeta);
-            Correr("chown", "postgres " + carpeta);
-            Correr("runuser", "-u postgres -- " + binarios + "initdb -A trust -U postgres -D " + carpeta + "/datos");
-            Correr("runuser", "-u postgres -- " + binarios + "pg_ctl -D " + carpeta + "/datos -l " + carpeta + "/log -w start -o \"-p " + puerto +
+            Consola.Ejecutar("chown", "postgres " + carpeta);
+            Consola.Ejecutar("runuser", "-u postgres -- " + binarios + "initdb -A trust -U postgres -D " + carpeta + "/datos");
+            Consola.Ejecutar("runuser", "-u postgres -- " + binarios + "pg_ctl -D " + carpeta + "/datos -l " + carpeta + "/log -w start -o \"-p " + puerto +
                 " -c listen_addresses=127.0.0.1 -c unix_socket_directories=" + carpeta + "\"");
             Psql("postgres", "CREATE DATABASE pririlio");
             Psql("pririlio",
@@ -37,23 +36,12 @@ namespace PririLio.Tests
 
         public void Psql(string baseDeDatos, string sql)
         {
-            Correr("runuser", "-u postgres -- psql -q -v ON_ERROR_STOP=1 -h " + carpeta + " -p " + puerto + " -d " + baseDeDatos + " -c \"" + sql.Replace("$", "\\$") + "\"");
-        }
-
-        static void Correr(string programa, string argumentos)
-        {
-            var inicio = new ProcessStartInfo(programa, argumentos) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            inicio.EnvironmentVariables["LANG"] = "C.UTF-8";
-            var p = Process.Start(inicio);
-            string error = p.StandardError.ReadToEnd();
-            p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            if (p.ExitCode != 0) throw new InvalidOperationException(programa + " " + argumentos + ": " + error);
+            Consola.Ejecutar("runuser", "-u postgres -- psql -q -v ON_ERROR_STOP=1 -h " + carpeta + " -p " + puerto + " -d " + baseDeDatos + " -c \"" + sql.Replace("$", "\\$") + "\"");
         }
 
         public void Dispose()
         {
-            Correr("runuser", "-u postgres -- " + binarios + "pg_ctl -D " + carpeta + "/datos -m immediate -w stop");
+            Consola.Ejecutar("runuser", "-u postgres -- " + binarios + "pg_ctl -D " + carpeta + "/datos -m immediate -w stop");
             Directory.Delete(carpeta, true);
         }
     }

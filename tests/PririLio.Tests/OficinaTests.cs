@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -53,19 +52,11 @@ namespace PririLio.Tests
                 pdf = Directory.Exists(salida) ? Directory.GetFiles(salida, "*.pdf").Except(antes).FirstOrDefault() : null;
             Assert.NotNull(pdf);
             Thread.Sleep(500);
-            string texto = Ejecutar("pdftotext", "-layout \"" + pdf + "\" -");
+            string texto = Consola.Ejecutar("pdftotext", "-layout \"" + pdf + "\" -");
             Assert.Contains("Caja Diaria del día 11 de diciembre de 2026", texto);
             Assert.Contains("Honorarios 80", texto);
             Assert.Contains("32.400,00", texto);
             Assert.True(texto.Count(c => c == '\f') >= 2);
-        }
-
-        static string Ejecutar(string programa, string argumentos)
-        {
-            var p = Process.Start(new ProcessStartInfo(programa, argumentos) { UseShellExecute = false, RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 });
-            string salida = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return salida;
         }
 
         [Fact]

@@ -76,6 +76,25 @@ namespace PririLio.Tests
         }
     }
 
+    public static class Consola
+    {
+        // Runs a command (LANG=C.UTF-8: PostgreSQL's tools refuse a locale the system lacks) and returns what it printed.
+        public static string Ejecutar(string programa, string argumentos)
+        {
+            var inicio = new ProcessStartInfo(programa, argumentos)
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = System.Text.Encoding.UTF8
+            };
+            inicio.EnvironmentVariables["LANG"] = "C.UTF-8";
+            var p = Process.Start(inicio);
+            var error = p.StandardError.ReadToEndAsync();
+            string salida = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            if (p.ExitCode != 0) throw new InvalidOperationException(programa + " " + argumentos + ": " + error.Result);
+            return salida;
+        }
+    }
+
     // A local SMTP server (Debian's python3-aiosmtpd) that keeps each message in a Maildir.
     public sealed class ServidorCorreo : IDisposable
     {

@@ -7,13 +7,12 @@ namespace PririLio.CapaCaja
 {
     public partial class frmABM1 : Form
     {
-        String WID = "";
         String WTIPO = "";
 
         public frmABM1(String Tipo, String id)
         {
             InitializeComponent();
-            WTIPO = Tipo; WID = id;
+            WTIPO = Tipo;
         }
 
         private void frmABM1_Load(object sender, EventArgs e)
