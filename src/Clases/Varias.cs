@@ -167,7 +167,7 @@ namespace PririLio.Clases
                     if (Convert.ToDecimal(Texto) < 10)
                     {
                         WEntero = Convert.ToInt32(Convert.ToDecimal(Texto) * 100);
-                        Wfraccion = Convert.ToString(WEntero) + "/100";
+                        Wfraccion = Convert.ToString(WEntero) + "/10000";
                         return Wfraccion;
                     }                                                                                
                     
@@ -613,25 +613,25 @@ namespace PririLio.Clases
 
             int Division = add / 5;
             add = add + (Division * 2);
-            if (FechaInicial.DayOfWeek > FechaInicial.AddDays(add).DayOfWeek)
+            if (FechaInicial.DayOfWeek < FechaInicial.AddDays(add).DayOfWeek)
             {
                 add = add - 2;
             }
 
             //SUMO DIAS DEPENDIENDO DE LA FECHA
-            if (FechaInicial.AddDays(add).DayOfWeek == DayOfWeek.Saturday)
+            if (FechaInicial.AddDays(add).DayOfWeek == DayOfWeek.Sunday)
             {
                 add = add - 2;
             }
 
             //PREGUNO LIBRES
-            int libres = LibresEntre(FechaInicial, FechaInicial.AddDays(add));
+            int libres = LibresEntre(FechaInicial.AddDays(add), FechaInicial);
 
 
             while (libres > 0)
             {
                 //RECURSIVA 
-                return DateRestarLaborales(0, FechaInicial.AddDays(libres - add));
+                return DateRestarLaborales(0, FechaInicial.AddDays(add - libres));
             }
             return FechaInicial.AddDays(add);
         }
@@ -1136,9 +1136,9 @@ namespace PririLio.Clases
             conn.Close();
 
             if (Asunto == 0)
-                WhereEscritura = "SELECT C_ASUNTO, FECHA, NUMERO, FOLIO FROM ASUNTOS WHERE BAJA = 0 AND YEAR(FECHA) = " + Fecha.Year + " AND NUMERO > " + Numero + " ORDER BY NUMERO DESC, FOLIO DESC";
+                WhereEscritura = "SELECT C_ASUNTO, FECHA, NUMERO, FOLIO FROM ASUNTOS WHERE BAJA = 0 AND YEAR(FECHA) = " + Fecha.Year + " AND NUMERO > " + Numero + " ORDER BY NUMERO, FOLIO";
             else
-                WhereEscritura = "SELECT C_ASUNTO, FECHA, NUMERO, FOLIO FROM ASUNTOS WHERE BAJA = 0 AND YEAR(FECHA) = " + Fecha.Year + " AND NUMERO > " + Numero + "  AND C_ASUNTO <> " + Asunto + "ORDER BY NUMERO DESC, FOLIO DESC";
+                WhereEscritura = "SELECT C_ASUNTO, FECHA, NUMERO, FOLIO FROM ASUNTOS WHERE BAJA = 0 AND YEAR(FECHA) = " + Fecha.Year + " AND NUMERO > " + Numero + "  AND C_ASUNTO <> " + Asunto + "ORDER BY NUMERO, FOLIO";
 
             conn = new SqlConnection(Program.Variables.WBaseMG);
             comm = new SqlCommand(WhereEscritura, conn);
@@ -1287,10 +1287,10 @@ namespace PririLio.Clases
         }
         public static string Arabigo_a_Romano(string Campo)
         {
-            int NumeroC = Convert.ToInt32(Campo);
-
-            if (NumeroC.ToString().Trim().Length == 0)
+            if (Campo.Trim().Length == 0)
                 return Campo;
+
+            int NumeroC = Convert.ToInt32(Campo);
 
             if (NumeroC >= 4000)
                 return Campo;
@@ -1334,7 +1334,7 @@ namespace PririLio.Clases
                 }
                 else
                 {
-                    if (RomanNumeralToValueDict[roman[i + 1]] > RomanNumeralToValueDict[roman[i]])
+                    if (RomanNumeralToValueDict.ContainsKey(roman[i + 1]) && RomanNumeralToValueDict[roman[i + 1]] > RomanNumeralToValueDict[roman[i]])
                         returnInt -= RomanNumeralToValueDict[roman[i]];
                     else
                         returnInt += RomanNumeralToValueDict[roman[i]];

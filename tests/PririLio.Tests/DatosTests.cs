@@ -25,6 +25,12 @@ namespace PririLio.Tests
                 Assert.Equal(new DateTime(2026, 12, 24), Varias.DateRestarSabadosDomingosyFeriados(new DateTime(2026, 12, 26)));
                 Assert.Equal(new DateTime(2026, 12, 7), Varias.DateRestarSabadosDomingosyFeriados(new DateTime(2026, 12, 8)));
                 Assert.Equal(new DateTime(2026, 12, 9), Varias.DateRestarSabadosDomingosyFeriados(new DateTime(2026, 12, 9)));
+
+                db.Sql("INSERT INTO FERIADOS(FECHA, DESCRIPCION) VALUES ('20240708', 'Puente')");
+                db.Sql("INSERT INTO FERIADOS(FECHA, DESCRIPCION) VALUES ('20240709', 'Independencia')");
+                Assert.Equal(new DateTime(2024, 7, 15), Varias.DateRestarLaborales(-1, new DateTime(2024, 7, 16)));
+                Assert.Equal(new DateTime(2024, 7, 5), Varias.DateRestarLaborales(-3, new DateTime(2024, 7, 12)));
+                Assert.Equal(new DateTime(2024, 7, 11), Varias.DateRestarLaborales(-1, new DateTime(2024, 7, 12)));
             }
         }
 
@@ -53,6 +59,15 @@ namespace PririLio.Tests
                     "Error N° de Escritura: El número de escritura pertenece a Gómez a López del Asunto N° 2",
                     "Error N° de Folio: El último folio utilizado es mayor al ingresado"
                 }, Pantalla.Mensajes);
+
+                db.Sql("INSERT INTO ASUNTOS(C_ASUNTO, ENCAB, NUMERO, FOLIO, FECHA, BAJA) VALUES (3, 'A', 2, 5, '20240304', 0)");
+                db.Sql("INSERT INTO ASUNTOS(C_ASUNTO, ENCAB, NUMERO, FOLIO, FECHA, BAJA) VALUES (4, 'B', 4, 10, '20240311', 0)");
+                db.Sql("INSERT INTO ASUNTOS(C_ASUNTO, ENCAB, NUMERO, FOLIO, FECHA, BAJA) VALUES (5, 'C', 7, 28, '20240325', 0)");
+                Pantalla.Responder(Pantalla.Cerrar());
+                Assert.False(Varias.Validar_Escritura(new DateTime(2024, 3, 8), 3, 11, 0));
+                Assert.Equal("Error N° de Folio: Número de folio debe estar entre 5 - 10", Pantalla.Mensajes.Last());
+                Assert.True(Varias.Validar_Escritura(new DateTime(2024, 3, 8), 3, 7, 0));
+                Assert.Equal(3, Pantalla.Mensajes.Count);
             }
         }
 
@@ -119,6 +134,12 @@ namespace PririLio.Tests
                 for (int parte = 1; parte <= 3; parte++)
                     Assert.Equal(parte == 1 ? "2/4" : "1/4",
                         db.Valor("SELECT NUMERADOR FROM PARTES WHERE ID_PARTE = " + parte) + "/" + db.Valor("SELECT DENOMINADOR FROM PARTES WHERE ID_PARTE = " + parte));
+
+                db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (5, 1.23)");
+                db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (5, 98.77)");
+                ControlPartes.Control_Porcentaje(5);
+                Assert.Equal("2091/170000 165000/170000", string.Join(" ", new[] { 4, 5 }.Select(parte =>
+                    db.Valor("SELECT NUMERADOR FROM PARTES WHERE ID_PARTE = " + parte) + "/" + db.Valor("SELECT DENOMINADOR FROM PARTES WHERE ID_PARTE = " + parte))));
             }
         }
     }

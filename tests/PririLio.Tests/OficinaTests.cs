@@ -82,8 +82,9 @@ namespace PririLio.Tests
             try { ControlWrod.WordNormal(); }
             finally { Environment.SetEnvironmentVariable("PATH", camino); }
 
-            for (int i = 0; i < 50 && File.ReadAllLines(registro).Length < 2; i++) Thread.Sleep(100);
-            Assert.Equal(2, File.ReadAllLines(registro).Count(l => l.StartsWith("winword.exe (stand-in) started")));
+            for (int i = 0; i < 50 && File.ReadAllLines(registro).Length < 1; i++) Thread.Sleep(100);
+            Thread.Sleep(1000);
+            Assert.Equal(1, File.ReadAllLines(registro).Count(l => l.StartsWith("winword.exe (stand-in) started")));
         }
     }
 }

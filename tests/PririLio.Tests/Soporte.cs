@@ -139,10 +139,14 @@ namespace PririLio.Tests
             public Action<Form> Accion;
         }
 
+        static System.Windows.Forms.Timer reloj;
+
+        // A new answer drops what an earlier (failed) test left unanswered.
         public static void Responder(params Paso[] pasos)
         {
             int i = 0;
-            var reloj = new System.Windows.Forms.Timer { Interval = 150 };
+            if (reloj != null) reloj.Stop();
+            reloj = new System.Windows.Forms.Timer { Interval = 150 };
             reloj.Tick += (s, e) =>
             {
                 if (i >= pasos.Length) { reloj.Stop(); return; }

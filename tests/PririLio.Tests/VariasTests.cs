@@ -55,6 +55,7 @@ namespace PririLio.Tests
             Assert.Equal("1/4", Varias.Fraccion("25"));
             Assert.Equal("1/20", Varias.Fraccion("5"));
             Assert.Equal("1/3", Varias.Fraccion("33,33"));
+            Assert.Equal("123/10000", Varias.Fraccion("1,23"));
             Assert.Equal("", Varias.Fraccion("0"));
             Assert.Equal("1/3", Varias.Fraccion2("33,33"));
             Assert.Equal("5/100", Varias.Fraccion2("5"));
@@ -66,8 +67,11 @@ namespace PririLio.Tests
         {
             Assert.Equal("MCMXCIV", Varias.Arabigo_a_Romano("1994"));
             Assert.Equal("4000", Varias.Arabigo_a_Romano("4000"));
+            Assert.Equal("", Varias.Arabigo_a_Romano(""));
             Assert.Equal(1994, Varias.Romano_a_Arabigo("MCMXCIV"));
             Assert.Equal(0, Varias.Romano_a_Arabigo("ZX"));
+            Assert.Equal(0, Varias.Romano_a_Arabigo("XQ"));
+            Assert.Equal(0, Varias.Romano_a_Arabigo("MCMQ"));
         }
 
         [Fact]

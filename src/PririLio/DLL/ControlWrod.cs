@@ -56,7 +56,6 @@ namespace PririLio.Clases
             proceso.EnableRaisingEvents = false;
             proceso.StartInfo.FileName = "winword.exe";
             proceso.Start();
-            System.Diagnostics.Process.Start("winword.exe");
         }
     }
 }
