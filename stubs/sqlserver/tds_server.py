@@ -516,6 +516,8 @@ def create_database(path, schema):
     with open(schema, encoding="utf-8") as f:
         script = f.read()
     script = re.sub(r"--[^\n]*", "", script)
+    # text compares ignoring case, as the collation announced to the client (SQL_Latin1_General_CP1_CI_AS)
+    script = re.sub(r"\bN?(?:VAR)?CHAR\s*\([^)]*\)", r"\g<0> COLLATE NOCASE", script, flags=re.I)
     for statement in re.split(r";\s*(?:\n|$)", script):
         if statement.strip():
             execute(db, statement, {})

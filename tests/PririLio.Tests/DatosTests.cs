@@ -107,6 +107,7 @@ namespace PririLio.Tests
                 Assert.True(Varias.MensajesOpcion(3));
                 Assert.False(Varias.MensajesOpcion(4));
                 Assert.Equal(Tuple.Create("precio de venta", true, "pesos", "centavos"), Varias.Palabras("PRECIO"));
+                Assert.Equal(Tuple.Create("precio de venta", true, "pesos", "centavos"), Varias.Palabras("precio"));
                 Assert.Equal(Tuple.Create("OTRA", false, "", ""), Varias.Palabras("OTRA"));
                 Assert.Equal("Beto Escribiente", Varias.Asunto_Usuario(7));
 
