@@ -37,6 +37,7 @@ namespace PririLio.Tests
             var tabla = new DataTable();
             foreach (string columna in new[] { "DESCRIPCION", "OBSERVACION" }) tabla.Columns.Add(columna);
             foreach (string columna in new[] { "INGRESO", "EGRESO", "SALDO" }) tabla.Columns.Add(columna, typeof(decimal));
+            tabla.Rows.Add("GASTOS BANCARIOS", "Cobro saldo esc 125 corregido", 1300.25m, 0m, 1500m);
             for (int i = 1; i <= 80; i++) tabla.Rows.Add("Honorarios " + i, "Escritura " + i, 10m * i, 0m, 5m * i * (i + 1));
 
             string salida = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
@@ -56,6 +57,7 @@ namespace PririLio.Tests
             Assert.Contains("Caja Diaria del día 11 de diciembre de 2026", texto);
             Assert.Contains("Honorarios 80", texto);
             Assert.Contains("32.400,00", texto);
+            Assert.Contains(texto.Split('\n'), linea => linea.StartsWith("GASTOS BANCARI") && linea.Contains(" 1.300,25 "));
             Assert.True(texto.Count(c => c == '\f') >= 2);
         }
 

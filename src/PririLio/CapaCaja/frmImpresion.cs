@@ -36,8 +36,8 @@ namespace PririLio.CapaCaja
             float X = e.MarginBounds.Left * Escala;
             float Y = e.MarginBounds.Top * Escala;
             float Ancho = e.MarginBounds.Width * Escala;
-            // Descripción, Observación, Ingreso, Egreso, Saldo (los importes alineados a la derecha de su columna)
-            float[] Columnas = { X, X + Ancho * 0.28f, X + Ancho * 0.72f, X + Ancho * 0.86f, X + Ancho };
+            // bordes de Descripción, Observación, Ingreso, Egreso y Saldo (los importes alineados a la derecha de su columna)
+            float[] Columnas = { X, X + Ancho * 0.28f, X + Ancho * 0.58f, X + Ancho * 0.72f, X + Ancho * 0.86f, X + Ancho };
 
             e.Graphics.DrawString(WTitulo, Titulo, Brushes.Black, X, Y);
             Y = Y + e.Graphics.MeasureString(WTitulo, Titulo).Height + 10;
@@ -62,10 +62,16 @@ namespace PririLio.CapaCaja
 
         private void Fila(Graphics g, Font Letra, float[] Columnas, float Y, params string[] Textos)
         {
-            g.DrawString(Textos[0], Letra, Brushes.Black, Columnas[0], Y);
-            g.DrawString(Textos[1], Letra, Brushes.Black, Columnas[1], Y);
+            // los textos se cortan en el borde de su columna (un rectángulo no sirve: la vista previa de Mono lo recorta en otra unidad)
+            for (int i = 0; i < 2; i++)
+            {
+                string Texto = Textos[i];
+                while (g.MeasureString(Texto, Letra).Width > Columnas[i + 1] - Columnas[i] - 4)
+                    Texto = Texto.Substring(0, Texto.Length - 1);
+                g.DrawString(Texto, Letra, Brushes.Black, Columnas[i], Y);
+            }
             for (int i = 2; i < 5; i++)
-                g.DrawString(Textos[i], Letra, Brushes.Black, Columnas[i] - g.MeasureString(Textos[i], Letra).Width, Y);
+                g.DrawString(Textos[i], Letra, Brushes.Black, Columnas[i + 1] - g.MeasureString(Textos[i], Letra).Width, Y);
         }
 
         private string Importe(object Valor)
