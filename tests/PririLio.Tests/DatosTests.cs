@@ -131,16 +131,16 @@ namespace PririLio.Tests
                 db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (4, 50)");
                 db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (4, 25)");
                 db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (4, 25)");
+                Func<int, string> Fraccion = parte =>
+                    db.Valor("SELECT NUMERADOR FROM PARTES WHERE ID_PARTE = " + parte) + "/" + db.Valor("SELECT DENOMINADOR FROM PARTES WHERE ID_PARTE = " + parte);
                 ControlPartes.Control_Porcentaje(4);
                 for (int parte = 1; parte <= 3; parte++)
-                    Assert.Equal(parte == 1 ? "2/4" : "1/4",
-                        db.Valor("SELECT NUMERADOR FROM PARTES WHERE ID_PARTE = " + parte) + "/" + db.Valor("SELECT DENOMINADOR FROM PARTES WHERE ID_PARTE = " + parte));
+                    Assert.Equal(parte == 1 ? "2/4" : "1/4", Fraccion(parte));
 
                 db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (5, 1.23)");
                 db.Sql("INSERT INTO PARTES(C_ASUNTO, PORCENTAJE) VALUES (5, 98.77)");
                 ControlPartes.Control_Porcentaje(5);
-                Assert.Equal("2091/170000 165000/170000", string.Join(" ", new[] { 4, 5 }.Select(parte =>
-                    db.Valor("SELECT NUMERADOR FROM PARTES WHERE ID_PARTE = " + parte) + "/" + db.Valor("SELECT DENOMINADOR FROM PARTES WHERE ID_PARTE = " + parte))));
+                Assert.Equal("2091/170000 165000/170000", Fraccion(4) + " " + Fraccion(5));
             }
         }
     }
