@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using PririLio.CapaCaja;
 using Xunit;
@@ -130,6 +132,51 @@ namespace PririLio.Tests
                 Assert.Equal(1250m, fila["EGRESO"]);
                 Assert.Equal(-1150m, fila["SALDO"]);
                 caja.Close();
+            }
+        }
+
+        // Types each key as the amount box receives it.
+        static void Teclear(frmCajaABM abm, string texto)
+        {
+            var importe = Pantalla.Campo<TextBox>(abm, "textBox2");
+            importe.Text = "";
+            foreach (char c in texto)
+            {
+                var tecla = new KeyPressEventArgs(c);
+                Pantalla.Llamar(abm, "textBox2_KeyPress", tecla);
+                if (!tecla.Handled) importe.Text += tecla.KeyChar;
+            }
+        }
+
+        [Fact]
+        public void ImporteConPuntoDecimalSeGuardaConSusDecimales()
+        {
+            using (var db = new BaseDePrueba())
+            {
+                Conceptos(db);
+                db.Sql("INSERT INTO CAJA(FECHA, IMPORTE) VALUES ('" + Hoy + "', 0)");
+                var abm = new frmCajaABM("A", "0", DateTime.Today);
+                abm.Show();
+                Pantalla.Campo<RadioButton>(abm, "RIngreso").Checked = true;
+                Teclear(abm, "12.50");
+                Pantalla.Clic(abm, "Confirma");
+                Assert.Equal(12.5m, Convert.ToDecimal(db.Valor("SELECT INGRESO FROM CAJA_CHICA WHERE ID_CAJA_CHICA = 1")));
+
+                var cultura = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                try
+                {
+                    Teclear(abm, "7.25");
+                    Pantalla.Clic(abm, "Confirma");
+                    var inicio = new frmCajaInicio(DateTime.Today);
+                    inicio.Show();
+                    Pantalla.Campo<TextBox>(inicio, "textBox2").Text = "1500.50";
+                    Pantalla.Clic(inicio, "Confirma");
+                }
+                finally { Thread.CurrentThread.CurrentCulture = cultura; }
+                Assert.Equal(7.25m, Convert.ToDecimal(db.Valor("SELECT INGRESO FROM CAJA_CHICA WHERE ID_CAJA_CHICA = 2")));
+                Assert.Equal(1500.50m, Convert.ToDecimal(db.Valor("SELECT IMPORTE FROM CAJA")));
+                abm.Close();
             }
         }
 

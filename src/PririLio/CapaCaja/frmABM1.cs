@@ -33,7 +33,7 @@ namespace PririLio.CapaCaja
             SqlCommand cmd = new SqlCommand("INSERT INTO T_CONCEPTOS_CAJA(DESCRIPCION, INGRESO_CAJA, BORRAR) VALUES (@DESCRIPCION, @INGRESO_CAJA, 0)", Con);
             cmd.Parameters.Add("@DESCRIPCION", SqlDbType.NVarChar).Value = textBox1.Text.Trim();
             cmd.Parameters.Add("@INGRESO_CAJA", SqlDbType.Bit).Value = RIngreso.Checked;
-            Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
+            Con.Open(); try { cmd.ExecuteNonQuery(); } finally { Con.Close(); }
             this.Close();
         }
 

@@ -45,9 +45,9 @@ namespace PririLio.CapaCaja
 
             SqlConnection Con = new SqlConnection(Program.Variables.WBaseMG);
             SqlCommand cmd = new SqlCommand("UPDATE CAJA SET IMPORTE = @IMPORTE WHERE FECHA = @FECHA", Con);
-            cmd.Parameters.Add("@IMPORTE", SqlDbType.Decimal).Value = textBox2.Text.Replace(".", "");
+            cmd.Parameters.Add("@IMPORTE", SqlDbType.Decimal).Value = Convert.ToDecimal(textBox2.Text);
             cmd.Parameters.Add("@FECHA", SqlDbType.Date).Value = WFECHA;
-            Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
+            Con.Open(); try { cmd.ExecuteNonQuery(); } finally { Con.Close(); }
             this.Close();
         }
 

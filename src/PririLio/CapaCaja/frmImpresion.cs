@@ -49,6 +49,7 @@ namespace PririLio.CapaCaja
                 if (Y + Alto > e.MarginBounds.Bottom * Escala)
                 {
                     e.HasMorePages = true;
+                    Titulo.Dispose(); Letra.Dispose(); Negrita.Dispose();
                     return;
                 }
                 DataRow Datos = WTabla.Rows[WFila];
@@ -58,6 +59,7 @@ namespace PririLio.CapaCaja
                 WFila++;
             }
             e.HasMorePages = false;
+            Titulo.Dispose(); Letra.Dispose(); Negrita.Dispose();
         }
 
         private void Fila(Graphics g, Font Letra, float[] Columnas, float Y, params string[] Textos)

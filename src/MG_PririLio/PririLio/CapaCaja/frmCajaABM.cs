@@ -89,8 +89,8 @@ namespace PririLio.CapaCaja
             if (!Varias.EsNumero(textBox2.Text))
             {
                 MessageBox.Show("Debe un valor", "Mensaje de error");
-                textBox1.Text = "";
-                textBox1.Focus();
+                textBox2.Text = "";
+                textBox2.Focus();
                 return;
             }
 
@@ -108,15 +108,15 @@ namespace PririLio.CapaCaja
                     cmd.Parameters.Add("@OBSERVACION", SqlDbType.NVarChar).Value = textBox1.Text.Trim();
                     if (RIngreso.Checked)
                     {
-                        cmd.Parameters.Add("@INGRESO", SqlDbType.Decimal).Value = textBox2.Text.Replace(".", "");
+                        cmd.Parameters.Add("@INGRESO", SqlDbType.Decimal).Value = Convert.ToDecimal(textBox2.Text);
                         cmd.Parameters.Add("@EGRESO", SqlDbType.Decimal).Value = 0;
                     }
                     else
                     {
                         cmd.Parameters.Add("@INGRESO", SqlDbType.Decimal).Value = 0;
-                        cmd.Parameters.Add("@EGRESO", SqlDbType.Decimal).Value = textBox2.Text.Replace(".", "");
+                        cmd.Parameters.Add("@EGRESO", SqlDbType.Decimal).Value = Convert.ToDecimal(textBox2.Text);
                     }  
-                    Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
+                    Con.Open(); try { cmd.ExecuteNonQuery(); } finally { Con.Close(); }
                     textBox1.Text = "";
                     textBox2.Text = Convert.ToDecimal("0").ToString("N2");
                     comboConceptos.Focus();
@@ -130,15 +130,15 @@ namespace PririLio.CapaCaja
                     cmd.Parameters.Add("@OBSERVACION", SqlDbType.NVarChar).Value = textBox1.Text.Trim();
                     if (RIngreso.Checked)
                     {
-                        cmd.Parameters.Add("@INGRESO", SqlDbType.Decimal).Value = textBox2.Text.Replace(".", "");
+                        cmd.Parameters.Add("@INGRESO", SqlDbType.Decimal).Value = Convert.ToDecimal(textBox2.Text);
                         cmd.Parameters.Add("@EGRESO", SqlDbType.Decimal).Value = 0;
                     }
                     else
                     {
                         cmd.Parameters.Add("@INGRESO", SqlDbType.Decimal).Value = 0;
-                        cmd.Parameters.Add("@EGRESO", SqlDbType.Decimal).Value = textBox2.Text.Replace(".", "");
+                        cmd.Parameters.Add("@EGRESO", SqlDbType.Decimal).Value = Convert.ToDecimal(textBox2.Text);
                     }
-                    Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
+                    Con.Open(); try { cmd.ExecuteNonQuery(); } finally { Con.Close(); }
                     this.Close();
                     break;
                 case "B":
@@ -149,13 +149,13 @@ namespace PririLio.CapaCaja
 
         private void textBox2_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 8 || e.KeyChar == '.')
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 8)
                 e.Handled = false;
             else
             {
                 if (e.KeyChar == '.')
                 {
-                    e.KeyChar = ',';
+                    e.KeyChar = Convert.ToChar(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                     e.Handled = false;
                 }
                 System.Globalization.CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
@@ -176,7 +176,7 @@ namespace PririLio.CapaCaja
             }
             else
             {
-                Decimal Total = Convert.ToDecimal(textBox2.Text.Replace(".", "").Replace(".", ","));
+                Decimal Total = Convert.ToDecimal(textBox2.Text);
                 if (Total < 0)
                 {
                     MessageBox.Show("Importe debe ser mayor o igual a 0(Cero)");
@@ -195,7 +195,7 @@ namespace PririLio.CapaCaja
 
         private void Avanzar_Click(object sender, EventArgs e)
         {
-            BuscoRegistro("SELECT * FROM CAJA_CHICA WHERE FECHA = @FECHA AND ID_CAJA_CHICA > @ID_CAJA_CHICA",
+            BuscoRegistro("SELECT * FROM CAJA_CHICA WHERE FECHA = @FECHA AND ID_CAJA_CHICA > @ID_CAJA_CHICA ORDER BY ID_CAJA_CHICA",
                 new SqlParameter("@FECHA", SqlDbType.Date) { Value = WFECHA },
                 new SqlParameter("@ID_CAJA_CHICA", WID));
         }
@@ -205,7 +205,7 @@ namespace PririLio.CapaCaja
             SqlConnection Con = new SqlConnection(Program.Variables.WBaseMG);
             SqlCommand cmd = new SqlCommand("DELETE FROM CAJA_CHICA WHERE ID_CAJA_CHICA = @ID_CAJA_CHICA", Con);
             cmd.Parameters.AddWithValue("@ID_CAJA_CHICA", WID);
-            Con.Open(); cmd.ExecuteNonQuery(); Con.Close();
+            Con.Open(); try { cmd.ExecuteNonQuery(); } finally { Con.Close(); }
             this.Close();
         }
 
@@ -236,7 +236,8 @@ namespace PririLio.CapaCaja
         }
         private void Conceptos_FormClosed(Object sender, FormClosedEventArgs e)
         {
-            Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
+            if (WTIPO == "A") Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA WHERE BORRAR = 0 ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
+            else Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
             comboConceptos.SelectedIndex = 0;
         }
 
