@@ -34,9 +34,9 @@ namespace PririLio.Tests
             Environment.SetEnvironmentVariable("ODBCINI", ini);
         }
 
-        public void Psql(string baseDeDatos, string sql)
+        public string Psql(string baseDeDatos, string sql)
         {
-            Consola.Ejecutar("runuser", "-u postgres -- psql -q -v ON_ERROR_STOP=1 -h " + carpeta + " -p " + puerto + " -d " + baseDeDatos + " -c \"" + sql.Replace("$", "\\$") + "\"");
+            return Consola.Ejecutar("runuser", "-u postgres -- psql -q -t -A -v ON_ERROR_STOP=1 -h " + carpeta + " -p " + puerto + " -d " + baseDeDatos + " -c \"" + sql.Replace("$", "\\$") + "\"");
         }
 
         public void Dispose()
@@ -69,6 +69,7 @@ namespace PririLio.Tests
                 int id = 0;
                 for (int i = 1; i <= 12; i++) id = Alta(datos, "Persona " + i);
                 Assert.Equal(12, id);
+                Assert.Equal("1", servidor.Psql("postgres", "SELECT count(*) FROM pg_stat_activity WHERE datname = 'pririlio'").Trim());
 
                 var lector = datos.ExecuteReader(new OdbcCommand("SELECT nombre FROM personas WHERE id = 12"));
                 Assert.True(lector.Read());

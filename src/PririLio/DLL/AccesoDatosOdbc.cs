@@ -33,6 +33,7 @@ namespace PririLio
 		{
 			try
 			{
+				DesConectar();
 				myConnection = new OdbcConnection(connectionString);
 				myConnection.Open();
 			}
@@ -111,6 +112,7 @@ namespace PririLio
 			}
 			catch
 			{
+				DesConectar();
 				throw;
 			}
 		}

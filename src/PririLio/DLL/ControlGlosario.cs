@@ -22,8 +22,9 @@ namespace PririLio.Clases
                 proceso.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\GlosariosMG.exe";
                 proceso.Start();
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show("No se pudo abrir Glosario: " + ex.Message, "Mensaje de error");
             }
         }
 

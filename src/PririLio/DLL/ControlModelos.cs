@@ -22,8 +22,9 @@ namespace PririLio.Clases
                 proceso.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\ModelosWord.exe";
                 proceso.Start();
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show("No se pudo abrir Modelos: " + ex.Message, "Mensaje de error");
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using PririLio;
 
@@ -33,8 +34,8 @@ namespace PririLio.Clases
                 WActualizar.Close();
             }
             WConsulta.Close();
-            int[] WNumerador = new int[200];
-            int[] WDenominador = new int[200];
+            List<int> WNumerador = new List<int> { 0 }; // las filas se cuentan desde 1
+            List<int> WDenominador = new List<int> { 0 };
             int WMayor = 0;
             int WLinea = 0;
             WDat_Consulta = null;
@@ -47,8 +48,8 @@ namespace PririLio.Clases
                 if (WMayor < Convert.ToInt32(WDat_Consulta["DENOMINADOR"].ToString()))
                     WMayor = Convert.ToInt32(WDat_Consulta["DENOMINADOR"].ToString());
                 WLinea++;
-                WNumerador[WLinea] = Convert.ToInt32(WDat_Consulta["NUMERADOR"].ToString());
-                WDenominador[WLinea] = Convert.ToInt32(WDat_Consulta["DENOMINADOR"].ToString());
+                WNumerador.Add(Convert.ToInt32(WDat_Consulta["NUMERADOR"].ToString()));
+                WDenominador.Add(Convert.ToInt32(WDat_Consulta["DENOMINADOR"].ToString()));
             }
             WConsulta.Close();
             for (int i = 1; i <= WLinea; i++)
