@@ -43,6 +43,7 @@ namespace PririLio.Tests
             using (var db = new BaseDePrueba())
             {
                 Agenda(db);
+                db.Sql("INSERT INTO REGISTROS(C_REGISTRO, HOJAS_AVISO_F_ACT_NOTARIAL, HOJAS_AVISO_F_FOTOCOPIAS) VALUES (6, 4, 2)");
                 var grilla = Grilla("Hora", "Sobre", "Mensaje", "ID_MENSAJE");
                 Mensajes_Agenda.Cargo_Mensajes(new DateTime(2026, 12, 8), grilla);
 
@@ -51,6 +52,8 @@ namespace PririLio.Tests
                     "10:30 | Editar | Firma Perez | 1",
                     "11:00 | Leer | Llamar al banco (Mensaje de Beto) | 2",
                     " | Registro 5 | Cuenta con 3 FOLIOS DE ACTUACIÓN | ",
+                    " | Registro 6 | Cuenta con 0 FOLIOS DE ACTUACIÓN | ",
+                    " | Registro 6 | Cuenta con 0 FOLIOS DE FOTOCOPIAS | ",
                     "14:00 |  | Inmaculada Concepción | ",
                     " | Asunto N° 3 | Vence plazo de inscripción de Díaz a Ruiz | 3"
                 }, Filas(grilla, "Hora", "Sobre", "Mensaje", "ID_MENSAJE"));
@@ -97,6 +100,22 @@ namespace PririLio.Tests
                 Assert.Equal(0, Convert.ToInt32(db.Valor("SELECT EMAIL FROM MENSAJES_USUARIOS WHERE ID_MENSAJE = 1")));
                 Assert.Equal(5, Filas(grilla, "Mensaje").Length);
                 Assert.Contains("Inmaculada Concepción", Filas(grilla, "Mensaje"));
+            }
+        }
+
+        [Fact]
+        public void CorreoQueNoSalePorQueElServidorNoAtiendeSeAvisa()
+        {
+            using (var db = new BaseDePrueba())
+            {
+                Agenda(db);
+                db.Sql("UPDATE MENSAJES_USUARIOS SET EMAIL = 1 WHERE ID_MENSAJE = 1");
+                db.Sql("INSERT INTO SERVER_INTERNET(C_USUARIO, NOMBRE, SMTP, PUERTO, USUARIO, CLAVE, PRIORITARIO) VALUES (1, 'ana@escribania.test', '127.0.0.1', " + BaseDePrueba.PuertoLibre() + ", '', '', 1)");
+                Pantalla.Mensajes.Clear();
+                Pantalla.Responder(Pantalla.Cerrar());
+                Mensajes_Agenda.Cargo_Mensajes(new DateTime(2026, 12, 8), Grilla("Hora", "Sobre", "Mensaje", "ID_MENSAJE"));
+
+                Assert.StartsWith("Error al cargar la agenda: ", Pantalla.Mensajes.Single());
             }
         }
     }

@@ -117,8 +117,7 @@ namespace PririLio.Clases
                     while (DRs.Read())
                     {
                         var CnRegistros = new System.Data.SqlClient.SqlConnection(Program.Variables.WBaseMG);
-                        strsql = "SELECT COUNT(F_ACT_NOTARIAL) AS CANTIDAD, C_REGISTRO From CERTIFICADOS_F_ACT_NOTARIAL WHERE C_ACTA = 0 AND C_REGISTRO = @C_REGISTRO" +
-                                 " GROUP BY C_REGISTRO";
+                        strsql = "SELECT COUNT(F_ACT_NOTARIAL) AS CANTIDAD From CERTIFICADOS_F_ACT_NOTARIAL WHERE C_ACTA = 0 AND C_REGISTRO = @C_REGISTRO";
                         var cmdRegistros = new System.Data.SqlClient.SqlCommand(strsql, CnRegistros);
                         cmdRegistros.Parameters.AddWithValue("@C_REGISTRO", DRs["C_REGISTRO"]);
                         System.Data.SqlClient.SqlDataReader DrsRegistros = null;
@@ -151,8 +150,7 @@ namespace PririLio.Clases
                     while (DRs.Read())
                     {
                         var CnRegistros = new System.Data.SqlClient.SqlConnection(Program.Variables.WBaseMG);
-                        strsql = "SELECT COUNT(F_FOTOCOPIA) AS CANTIDAD, C_REGISTRO From CERTIFICADOS_F_FOTOCOPIAS WHERE C_FOTOCOPIA = 0 AND C_REGISTRO = @C_REGISTRO" +
-                                 " GROUP BY C_REGISTRO";
+                        strsql = "SELECT COUNT(F_FOTOCOPIA) AS CANTIDAD From CERTIFICADOS_F_FOTOCOPIAS WHERE C_FOTOCOPIA = 0 AND C_REGISTRO = @C_REGISTRO";
                         var cmdRegistros = new System.Data.SqlClient.SqlCommand(strsql, CnRegistros);
                         cmdRegistros.Parameters.AddWithValue("@C_REGISTRO", DRs["C_REGISTRO"]);
                         System.Data.SqlClient.SqlDataReader DrsRegistros = null;
@@ -272,12 +270,13 @@ namespace PririLio.Clases
                                 Parte_Id = 0;
                             }
                         }
-                        Cn.Close();
                     }
+                    Cn.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error al cargar la agenda");
             }
         }
 
