@@ -29,8 +29,8 @@ namespace PririLio.Clases
                 Cliente.Credentials = new NetworkCredential(Registro["USUARIO"].ToString(), Registro["CLAVE"].ToString());
             Con.Close();
 
-            Cliente.Send(Mensaje);
-            Mensaje.Dispose();
+            try { Cliente.Send(Mensaje); }
+            finally { Mensaje.Dispose(); Cliente.Dispose(); }
         }
     }
 }

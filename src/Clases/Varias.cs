@@ -803,8 +803,10 @@ namespace PririLio.Clases
             conexion.Open();
             SqlCommand comando = new SqlCommand(Qry, conexion);
             registro = comando.ExecuteReader();
+            bool Feriado = registro.HasRows;
+            conexion.Close();
 
-            if (registro.HasRows)
+            if (Feriado)
                 return true;
             else
                 return false;
@@ -862,7 +864,7 @@ namespace PririLio.Clases
                     case "É": PalabraSalida = PalabraSalida + @"\'c9"; break;
                     case "é": PalabraSalida = PalabraSalida + @"\'e9"; break;
                     case "Í": PalabraSalida = PalabraSalida + @"\'cd"; break;
-                    case "í": PalabraSalida = PalabraSalida + "\\'ed\u00AD"; break;
+                    case "í": PalabraSalida = PalabraSalida + @"\'ed"; break;
                     case "ó": PalabraSalida = PalabraSalida + @"\'f3"; break;
                     case "Ó": PalabraSalida = PalabraSalida + @"\'d3"; break;
                     case "Ú": PalabraSalida = PalabraSalida + @"\'da"; break;
@@ -940,10 +942,11 @@ namespace PririLio.Clases
                 return Texto;
             }
 
+            Texto = Texto.Trim();
             int Ancho_texto = (int)e.Graphics.MeasureString(Texto, Fuente.Font).Width;
             int a = 1;
 
-            while (Ancho_texto < Ancho)
+            while (Ancho_texto < Ancho && Texto.IndexOf(" ") != -1)
             {
                 if (Texto.IndexOf(" ", a) == -1)
                 {
@@ -1000,6 +1003,7 @@ namespace PririLio.Clases
             {
                 dr.Read();
                 MessageBox.Show("El número de escritura pertenece a " + dr["ENCAB"].ToString() + " del Asunto N° " + dr["C_ASUNTO"].ToString(), "Error N° de Escritura");
+                conn.Close();
                 return false;
             }
             conn.Close();
@@ -1021,6 +1025,7 @@ namespace PririLio.Clases
             {
                 dr.Read();
                 MessageBox.Show("El número de folio pertenece a " + dr["ENCAB"].ToString() + " del Asunto N° " + dr["C_ASUNTO"].ToString(), "Error N° de Folio");
+                conn.Close();
                 return false;
             }
 
@@ -1065,6 +1070,7 @@ namespace PririLio.Clases
                 dr.Read();
                 FechaActual = Convert.ToDateTime(dr["FECHA"].ToString());
             }
+            conn.Close();
 
             if ((Fecha < Fecha_Menor) || (Fecha > FechaActual))
             {
@@ -1079,14 +1085,12 @@ namespace PririLio.Clases
                     return false;
             }
 
-            conn.Close();
-
 
             // CONTROL SECUENCIA DE ESCRITURA MENOR
             int WEscrPosible = 1;
 
             if (Asunto == 0)
-                WhereEscritura = "SELECT MIN(NUMERO) AS NRO FROM ASUNTOS WHERE BAJA = 0 AND NUMERO <> 0 AND FECHA >='" + Fecha_Menor.ToString("yyyyMMdd") + "' and FECHA <= '" + FechaActual.ToString("yyyyMMdd") + "'";
+                WhereEscritura = "SELECT MAX(NUMERO) AS NRO FROM ASUNTOS WHERE BAJA = 0 AND NUMERO <> 0 AND NUMERO < " + Numero + " AND FECHA >='" + Fecha_Menor.ToString("yyyyMMdd") + "' and FECHA <= '" + FechaActual.ToString("yyyyMMdd") + "'";
             else
                 WhereEscritura = "SELECT NUMERO AS NRO FROM ASUNTOS WHERE BAJA = 0 AND NUMERO <" + Numero + " AND FECHA >='" + Fecha_Menor.ToString("yyyyMMdd") + "' and FECHA <= '" + FechaActual.ToString("yyyyMMdd") + "' AND C_ASUNTO <> " + Asunto + " order by numero desc";
             
@@ -1103,6 +1107,7 @@ namespace PririLio.Clases
                 dr.Read();
                 if (Varias.EsNumero(dr["NRO"].ToString()))
                     WEscrPosible = Convert.ToInt32(dr["NRO"].ToString()) + 1;
+                conn.Close();
 
                 if (WEscrPosible != Numero)
                     if (MessageBox.Show("Número de escritura no correlativa." + Environment.NewLine + "¿Continúa?", "Control número de escritura", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)

@@ -31,6 +31,10 @@ namespace PririLio.Tests
                 Assert.Equal(new DateTime(2024, 7, 15), Varias.DateRestarLaborales(-1, new DateTime(2024, 7, 16)));
                 Assert.Equal(new DateTime(2024, 7, 5), Varias.DateRestarLaborales(-3, new DateTime(2024, 7, 12)));
                 Assert.Equal(new DateTime(2024, 7, 11), Varias.DateRestarLaborales(-1, new DateTime(2024, 7, 12)));
+
+                // each holiday check gives its connection back to the pool
+                Program.Variables.WBaseMG += ";Max Pool Size=2;Connect Timeout=2";
+                for (int i = 0; i < 4; i++) Assert.Equal(new DateTime(2026, 12, 7), Varias.DateRestarSabadosDomingosyFeriados(new DateTime(2026, 12, 8)));
             }
         }
 

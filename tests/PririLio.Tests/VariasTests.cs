@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using PririLio.Clases;
 using Xunit;
@@ -89,6 +90,15 @@ namespace PririLio.Tests
                 Assert.True(g.MeasureString(justificado, fuente.Font).Width >= ancho);
                 Assert.Equal("último renglón", Varias.JuestificarTexto("último renglón ►", ancho, e, fuente));
                 Assert.Equal("", Varias.JuestificarTexto("   ", ancho, e, fuente));
+                Assert.Equal(justificado, Varias.JuestificarTexto("uno dos tres ", ancho, e, fuente));
+                // a line with no space between words can't widen: in its own thread, with a surface that stays if it hangs
+                string sinEspacios = null;
+                var otra = new PrintPageEventArgs(Graphics.FromImage(new Bitmap(800, 200)), e.MarginBounds, e.PageBounds, e.PageSettings);
+                var letra = new TextBox();
+                var hilo = new Thread(() => sinEspacios = Varias.JuestificarTexto(" escritura", ancho, otra, letra)) { IsBackground = true };
+                hilo.Start();
+                Assert.True(hilo.Join(5000));
+                Assert.Equal("escritura", sinEspacios);
             }
         }
 
