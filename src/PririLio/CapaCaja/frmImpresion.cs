@@ -29,37 +29,35 @@ namespace PririLio.CapaCaja
             // Se dibuja en puntos; los márgenes vienen en centésimos de pulgada
             e.Graphics.PageUnit = GraphicsUnit.Point;
             float Escala = 72f / 100f;
-            Font Titulo = new Font("Arial", 12, FontStyle.Bold);
-            Font Letra = new Font("Arial", 9);
-            Font Negrita = new Font("Arial", 9, FontStyle.Bold);
-            float Alto = e.Graphics.MeasureString("Ág", Letra).Height + 4;
-            float X = e.MarginBounds.Left * Escala;
-            float Y = e.MarginBounds.Top * Escala;
-            float Ancho = e.MarginBounds.Width * Escala;
-            // bordes de Descripción, Observación, Ingreso, Egreso y Saldo (los importes alineados a la derecha de su columna)
-            float[] Columnas = { X, X + Ancho * 0.28f, X + Ancho * 0.58f, X + Ancho * 0.72f, X + Ancho * 0.86f, X + Ancho };
-
-            e.Graphics.DrawString(WTitulo, Titulo, Brushes.Black, X, Y);
-            Y = Y + e.Graphics.MeasureString(WTitulo, Titulo).Height + 10;
-            Fila(e.Graphics, Negrita, Columnas, Y, "Descripción", "Observación", "Ingreso", "Egreso", "Saldo");
-            Y = Y + Alto + 4;
-
-            while (WFila < WTabla.Rows.Count)
+            using (Font Titulo = new Font("Arial", 12, FontStyle.Bold), Letra = new Font("Arial", 9), Negrita = new Font("Arial", 9, FontStyle.Bold))
             {
-                if (Y + Alto > e.MarginBounds.Bottom * Escala)
+                float Alto = e.Graphics.MeasureString("Ág", Letra).Height + 4;
+                float X = e.MarginBounds.Left * Escala;
+                float Y = e.MarginBounds.Top * Escala;
+                float Ancho = e.MarginBounds.Width * Escala;
+                // bordes de Descripción, Observación, Ingreso, Egreso y Saldo (los importes alineados a la derecha de su columna)
+                float[] Columnas = { X, X + Ancho * 0.28f, X + Ancho * 0.58f, X + Ancho * 0.72f, X + Ancho * 0.86f, X + Ancho };
+
+                e.Graphics.DrawString(WTitulo, Titulo, Brushes.Black, X, Y);
+                Y = Y + e.Graphics.MeasureString(WTitulo, Titulo).Height + 10;
+                Fila(e.Graphics, Negrita, Columnas, Y, "Descripción", "Observación", "Ingreso", "Egreso", "Saldo");
+                Y = Y + Alto + 4;
+
+                while (WFila < WTabla.Rows.Count)
                 {
-                    e.HasMorePages = true;
-                    Titulo.Dispose(); Letra.Dispose(); Negrita.Dispose();
-                    return;
+                    if (Y + Alto > e.MarginBounds.Bottom * Escala)
+                    {
+                        e.HasMorePages = true;
+                        return;
+                    }
+                    DataRow Datos = WTabla.Rows[WFila];
+                    Fila(e.Graphics, Letra, Columnas, Y, Datos["DESCRIPCION"].ToString(), Datos["OBSERVACION"].ToString(),
+                        Importe(Datos["INGRESO"]), Importe(Datos["EGRESO"]), Importe(Datos["SALDO"]));
+                    Y = Y + Alto;
+                    WFila++;
                 }
-                DataRow Datos = WTabla.Rows[WFila];
-                Fila(e.Graphics, Letra, Columnas, Y, Datos["DESCRIPCION"].ToString(), Datos["OBSERVACION"].ToString(),
-                    Importe(Datos["INGRESO"]), Importe(Datos["EGRESO"]), Importe(Datos["SALDO"]));
-                Y = Y + Alto;
-                WFila++;
+                e.HasMorePages = false;
             }
-            e.HasMorePages = false;
-            Titulo.Dispose(); Letra.Dispose(); Negrita.Dispose();
         }
 
         private void Fila(Graphics g, Font Letra, float[] Columnas, float Y, params string[] Textos)

@@ -153,12 +153,12 @@ namespace PririLio.CapaCaja
                 e.Handled = false;
             else
             {
+                System.Globalization.CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
                 if (e.KeyChar == '.')
                 {
-                    e.KeyChar = Convert.ToChar(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                    e.KeyChar = Convert.ToChar(ci.NumberFormat.NumberDecimalSeparator);
                     e.Handled = false;
                 }
-                System.Globalization.CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
                 if (Char.IsNumber(e.KeyChar) || e.KeyChar.ToString() == ci.NumberFormat.NumberDecimalSeparator)
                     e.Handled = false;
                 else
