@@ -168,18 +168,12 @@ namespace PririLio
 
 		public int ExecuteNonQuery(OdbcCommand cmd)
 		{
-			OdbcParameter outPut = null;
 			if (cmd == null) 
 			{
 				throw new ArgumentNullException("cmd");
 			}
 			try
 			{
-				outPut = new OdbcParameter("@outPut", OdbcType.Int);
-				outPut.Direction = ParameterDirection.Output;
-				outPut.Size = 10;
-				cmd.Parameters.Clear();
-				cmd.Parameters.Add(outPut);
 				cmd.CommandTimeout = 0;
 				cmd.Connection = myConnection; 
 

@@ -13,7 +13,7 @@ namespace PririLio.Clases
             SqlDataReader WDat_Consulta = null;
             SqlCommand Comando = new SqlCommand("select PORCENTAJE, ID_PARTE from PARTES WHERE C_ASUNTO = @C_ASUNTO", WConsulta);
             Comando.Parameters.AddWithValue("@C_ASUNTO", WC_Asunto);
-            WConsulta.Open();
+            WConsulta.Open(); try {
             WDat_Consulta = Comando.ExecuteReader();
             while (WDat_Consulta.Read())
             {
@@ -29,11 +29,9 @@ namespace PririLio.Clases
                 Comando_Actualizar.Parameters.AddWithValue("@NUMERADOR", WNumericador[0]);
                 Comando_Actualizar.Parameters.AddWithValue("@DENOMINADOR", WNumericador[1]);
                 Comando_Actualizar.Parameters.AddWithValue("@ID_PARTE", WDat_Consulta["ID_PARTE"].ToString());
-                WActualizar.Open();
-                Comando_Actualizar.ExecuteNonQuery();
-                WActualizar.Close();
+                WActualizar.Open(); try { Comando_Actualizar.ExecuteNonQuery(); } finally { WActualizar.Close(); }
             }
-            WConsulta.Close();
+            } finally { WConsulta.Close(); }
             List<int> WNumerador = new List<int> { 0 }; // las filas se cuentan desde 1
             List<int> WDenominador = new List<int> { 0 };
             int WMayor = 0;
@@ -41,7 +39,7 @@ namespace PririLio.Clases
             WDat_Consulta = null;
             Comando = new SqlCommand("select NUMERADOR, DENOMINADOR from PARTES WHERE PORCENTAJE > 0 AND C_ASUNTO = @C_ASUNTO", WConsulta);
             Comando.Parameters.AddWithValue("@C_ASUNTO", WC_Asunto);
-            WConsulta.Open();
+            WConsulta.Open(); try {
             WDat_Consulta = Comando.ExecuteReader();
             while (WDat_Consulta.Read())
             {
@@ -51,7 +49,7 @@ namespace PririLio.Clases
                 WNumerador.Add(Convert.ToInt32(WDat_Consulta["NUMERADOR"].ToString()));
                 WDenominador.Add(Convert.ToInt32(WDat_Consulta["DENOMINADOR"].ToString()));
             }
-            WConsulta.Close();
+            } finally { WConsulta.Close(); }
             for (int i = 1; i <= WLinea; i++)
             {
                 if (WMayor % WDenominador[i] != 0)
@@ -64,7 +62,7 @@ namespace PririLio.Clases
             WDat_Consulta = null;
             Comando = new SqlCommand("select NUMERADOR, DENOMINADOR, ID_PARTE from PARTES WHERE PORCENTAJE > 0 AND C_ASUNTO = @C_ASUNTO", WConsulta);
             Comando.Parameters.AddWithValue("@C_ASUNTO", WC_Asunto);
-            WConsulta.Open();
+            WConsulta.Open(); try {
             WDat_Consulta = Comando.ExecuteReader();
             if (WDat_Consulta.HasRows)
             {
@@ -82,13 +80,11 @@ namespace PririLio.Clases
                         Comando_Actualizar.Parameters.AddWithValue("@NUMERADOR", NNumerador);
                         Comando_Actualizar.Parameters.AddWithValue("@DENOMINADOR", NDenominador);
                         Comando_Actualizar.Parameters.AddWithValue("@ID_PARTE", WDat_Consulta["ID_PARTE"].ToString());
-                        WActualizar.Open();
-                        Comando_Actualizar.ExecuteNonQuery();
-                        WActualizar.Close();
+                        WActualizar.Open(); try { Comando_Actualizar.ExecuteNonQuery(); } finally { WActualizar.Close(); }
                     }
                 }
             }
-            WConsulta.Close();
+            } finally { WConsulta.Close(); }
         }
     }
 }
