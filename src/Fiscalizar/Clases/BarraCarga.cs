@@ -13,6 +13,7 @@ namespace PririLio.Clases
             Motivos_Plazos[2] = "inhibición";
             Motivos_Plazos[3] = "inscripción";
             Motivos_Plazos[4] = "reincripción";
+            var Cn = new System.Data.SqlClient.SqlConnection(Program.Variables.WBaseMG);
             try
             {
                 dgMensajes.Rows.Clear();
@@ -23,7 +24,6 @@ namespace PririLio.Clases
                 Cols = dgMensajes.Columns[2];
                 Cols.Width = dgMensajes.Width * 75 / 100;
                 var Linea = 0;
-                var Cn = new System.Data.SqlClient.SqlConnection(Program.Variables.WBaseMG);
                 var strsql = "SELECT MENSAJES.*, MENSAJES_USUARIOS.*, USUARIOS.APYNOM From MENSAJES, MENSAJES_USUARIOS, USUARIOS where MENSAJES.ID_MENSAJE =  MENSAJES_USUARIOS.ID_MENSAJE AND MENSAJES.C_USUARIO = USUARIOS.C_USUARIO AND MENSAJES_USUARIOS.C_USUARIO = @C_USUARIO" +
                              " AND DAY(FECHA) = @DIA AND MONTH(FECHA) = @MES AND YEAR(FECHA) = @ANIO ORDER BY FECHA";
                 var cmd = new System.Data.SqlClient.SqlCommand(strsql, Cn);
@@ -67,7 +67,7 @@ namespace PririLio.Clases
                                 var cmdAgenda = new System.Data.SqlClient.SqlCommand(strsqlAgenda, CnAgenda);
                                 cmdAgenda.Parameters.AddWithValue("@ID_MENSAJE", DRs.GetInt32(DRs.GetOrdinal("ID_MENSAJE")));
                                 System.Data.SqlClient.SqlDataReader DRsAgenda = null;
-                                CnAgenda.Open();
+                                CnAgenda.Open(); try {
                                 DRsAgenda = cmdAgenda.ExecuteReader();
                                 while (DRsAgenda.Read())
                                 {
@@ -75,7 +75,7 @@ namespace PririLio.Clases
                                                                                     DRsAgenda["APYNOM"].ToString() + " ";
                                 }
                                 dgMensajes.Rows[Linea].Cells["Mensaje"].Value = dgMensajes.Rows[Linea].Cells["Mensaje"].Value.ToString().Trim() + ")";
-                                CnAgenda.Close();
+                                } finally { CnAgenda.Close(); }
                             }
                         }
                         dgMensajes.Rows[Linea].Cells["ID_MENSAJE"].Value = DRs.GetInt32(DRs.GetOrdinal("ID_MENSAJE")).ToString();
@@ -88,7 +88,7 @@ namespace PririLio.Clases
                             " ORDER BY PRIORITARIO DESC", CnAgenda);
                         cmdAgenda.Parameters.AddWithValue("@C_USUARIO", Program.Variables.WC_Usuario);
                         System.Data.SqlClient.SqlDataReader DRsAgenda = null;
-                        CnAgenda.Open();
+                        CnAgenda.Open(); try {
                         DRsAgenda = cmdAgenda.ExecuteReader();
                         if (DRsAgenda.HasRows)
                         {
@@ -96,14 +96,12 @@ namespace PririLio.Clases
                             var ID = Convert.ToInt32(DRsAgenda["ID_SERVER"].ToString());
                             EnviarCorreo.Enviar_Mail(ID, DRsAgenda["NOMBRE"].ToString(), "Hoy a las " + Hora, DRs["ACTO"].ToString(), "");
                         }
-                        CnAgenda.Close();
+                        } finally { CnAgenda.Close(); }
                         strsql = "UPDATE  MENSAJES_USUARIOS SET EMAIL = @EMAIL WHERE ID_MENSAJE = @ID_MENSAJE";
                         cmdAgenda = new System.Data.SqlClient.SqlCommand(strsql, CnAgenda);
                         cmdAgenda.Parameters.AddWithValue("@EMAIL", 0);
                         cmdAgenda.Parameters.AddWithValue("@ID_MENSAJE", DRs["ID_MENSAJE"].ToString());
-                        CnAgenda.Open();
-                        cmdAgenda.ExecuteNonQuery();
-                        CnAgenda.Close();
+                        CnAgenda.Open(); try { cmdAgenda.ExecuteNonQuery(); } finally { CnAgenda.Close(); }
                     }
                 }
                 Cn.Close();
@@ -121,7 +119,7 @@ namespace PririLio.Clases
                         var cmdRegistros = new System.Data.SqlClient.SqlCommand(strsql, CnRegistros);
                         cmdRegistros.Parameters.AddWithValue("@C_REGISTRO", DRs["C_REGISTRO"]);
                         System.Data.SqlClient.SqlDataReader DrsRegistros = null;
-                        CnRegistros.Open();
+                        CnRegistros.Open(); try {
                         DrsRegistros = cmdRegistros.ExecuteReader();
 
                         if (DrsRegistros.HasRows)
@@ -135,7 +133,7 @@ namespace PririLio.Clases
                                 dgMensajes.Rows[Linea].Cells["ID_MENSAJE"].Value = "";
                             }
                         }
-                        CnRegistros.Close();
+                        } finally { CnRegistros.Close(); }
                     }
                 }
                 Cn.Close();
@@ -154,7 +152,7 @@ namespace PririLio.Clases
                         var cmdRegistros = new System.Data.SqlClient.SqlCommand(strsql, CnRegistros);
                         cmdRegistros.Parameters.AddWithValue("@C_REGISTRO", DRs["C_REGISTRO"]);
                         System.Data.SqlClient.SqlDataReader DrsRegistros = null;
-                        CnRegistros.Open();
+                        CnRegistros.Open(); try {
                         DrsRegistros = cmdRegistros.ExecuteReader();
 
                         if (DrsRegistros.HasRows)
@@ -168,7 +166,7 @@ namespace PririLio.Clases
                                 dgMensajes.Rows[Linea].Cells["ID_MENSAJE"].Value = "";
                             }
                         }
-                        CnRegistros.Close();
+                        } finally { CnRegistros.Close(); }
                     }
                 }
                 Cn.Close();
@@ -278,6 +276,7 @@ namespace PririLio.Clases
             {
                 MessageBox.Show(ex.Message, "Error al cargar la agenda");
             }
+            finally { Cn.Close(); }
         }
 
         public static void Cargo_Mensajes_Asuntos_dia(DataGridView dtAsuntos)
@@ -297,7 +296,7 @@ namespace PririLio.Clases
             var cmd = new System.Data.SqlClient.SqlCommand("TraerVencimientosCompleto", Cn);
             System.Data.SqlClient.SqlDataReader DRs = null;
             cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            Cn.Open();
+            Cn.Open(); try {
             DRs = cmd.ExecuteReader();
             if (DRs.HasRows)
             {
@@ -373,7 +372,7 @@ namespace PririLio.Clases
                     }
                 }
             }
-            Cn.Close();
+            } finally { Cn.Close(); }
         }
     }
 
