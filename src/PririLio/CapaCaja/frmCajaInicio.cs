@@ -25,13 +25,13 @@ namespace PririLio.CapaCaja
             SqlCommand cmd = new SqlCommand("SELECT * FROM CAJA WHERE FECHA = @FECHA", Con);
             cmd.Parameters.Add("@FECHA", SqlDbType.Date).Value = WFECHA;
             SqlDataReader Registro;
-            Con.Open(); Registro = cmd.ExecuteReader();
+            Con.Open(); try { Registro = cmd.ExecuteReader();
             if (Registro.HasRows)
             {
                 Registro.Read();
                 textBox2.Text = Convert.ToDecimal(Registro["IMPORTE"].ToString()).ToString("N2");
             }
-            Con.Close();
+            } finally { Con.Close(); }
         }
 
         private void Confirma_Click(object sender, EventArgs e)

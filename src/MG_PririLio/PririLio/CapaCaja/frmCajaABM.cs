@@ -56,7 +56,7 @@ namespace PririLio.CapaCaja
             cmd.Parameters.AddRange(Parametros);
             SqlDataReader Registro;
             //Ejecutar sentencia SQL 
-            Con.Open(); Registro = cmd.ExecuteReader();
+            Con.Open(); try { Registro = cmd.ExecuteReader();
             if (Registro.HasRows)
             {
                 Registro.Read();
@@ -74,7 +74,7 @@ namespace PririLio.CapaCaja
                     REgreso.Checked = true;
                 }
             }
-            Con.Close();
+            } finally { Con.Close(); }
         }
 
         private void RIngreso_CheckedChanged(object sender, EventArgs e)
@@ -250,7 +250,7 @@ namespace PririLio.CapaCaja
                 SqlCommand cmd = new SqlCommand(WSQL, Con);
                 cmd.Parameters.AddWithValue("@ID_CONCEPTO_CAJA", comboConceptos.SelectedValue);
                 SqlDataReader Registro;
-                Con.Open(); Registro = cmd.ExecuteReader();
+                Con.Open(); try { Registro = cmd.ExecuteReader();
                 if (Registro.HasRows)
                 {
                     Registro.Read();
@@ -258,7 +258,7 @@ namespace PririLio.CapaCaja
                         RIngreso.Checked = true;
                     else REgreso.Checked = true;
                 }
-                Con.Close();
+                } finally { Con.Close(); }
             }
             catch
             {
