@@ -268,8 +268,8 @@ namespace PririLio.Clases
                                 Parte_Id = 0;
                             }
                         }
+                        Cn.Close();
                     }
-                    Cn.Close();
                 }
             }
             catch (Exception ex)

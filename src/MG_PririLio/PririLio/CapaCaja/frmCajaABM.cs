@@ -236,8 +236,7 @@ namespace PririLio.CapaCaja
         }
         private void Conceptos_FormClosed(Object sender, FormClosedEventArgs e)
         {
-            if (WTIPO == "A") Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA WHERE BORRAR = 0 ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
-            else Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
+            Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA" + (WTIPO == "A" ? " WHERE BORRAR = 0" : "") + " ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
             comboConceptos.SelectedIndex = 0;
         }
 
