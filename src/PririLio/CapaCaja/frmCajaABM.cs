@@ -230,9 +230,9 @@ namespace PririLio.CapaCaja
 
         private void PAgregar_Click(object sender, EventArgs e)
         {
-            frmABM1 voDi2 = new frmABM1("A", "");
-            voDi2.FormClosed += new FormClosedEventHandler(Conceptos_FormClosed);
-            voDi2.ShowDialog();
+            frmABM1 NuevoConcepto = new frmABM1("A", "");
+            NuevoConcepto.FormClosed += new FormClosedEventHandler(Conceptos_FormClosed);
+            NuevoConcepto.ShowDialog();
         }
         private void Conceptos_FormClosed(Object sender, FormClosedEventArgs e)
         {
