@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Office.Interop.Word (Word can't be had on these machines).
-// Only the members that ControlWrod uses. It keeps what is set, and Application.Visible = true
+// Only the members that ControlWord uses. It keeps what is set, and Application.Visible = true
 // writes the active document's page setup, font and paragraph format to standard output.
 using System;
 using System.Globalization;

@@ -67,7 +67,7 @@ namespace PririLio.Tests
             var anterior = Console.Out;
             var escrito = new StringWriter();
             Console.SetOut(escrito);
-            try { ControlWrod.WordProtocolo(); }
+            try { ControlWord.WordProtocolo(); }
             finally { Console.SetOut(anterior); }
 
             Assert.Contains("page 600.94x878.74 pt; margins left 144.57 right 51.02 top 104.88 bottom 59.53; mirror margins -1; " +
@@ -81,7 +81,7 @@ namespace PririLio.Tests
             string camino = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", Path.Combine(BaseDePrueba.Raiz, "stubs") + ":" + camino);
             Environment.SetEnvironmentVariable("WINWORD_LOG", registro);
-            try { ControlWrod.WordNormal(); }
+            try { ControlWord.WordNormal(); }
             finally { Environment.SetEnvironmentVariable("PATH", camino); }
 
             for (int i = 0; i < 50 && File.ReadAllLines(registro).Length < 1; i++) Thread.Sleep(100);

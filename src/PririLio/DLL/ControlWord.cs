@@ -7,7 +7,7 @@ using PririLio;
 
 namespace PririLio.Clases
 {
-    class ControlWrod
+    class ControlWord
     {
         public static void WordProtocolo()
         {
