@@ -118,14 +118,12 @@ namespace PririLio
 		}
         public int ExecuteNonQuerySPJ(OdbcCommand Cmd, OdbcParameter[] parametros)
         {
-            System.Globalization.CultureInfo us_culture = new System.Globalization.CultureInfo("");
             if (Cmd == null || parametros == null)
             {
                 throw new System.ArgumentNullException("Cmd");
             }
             try
             {
-                int q = 0;
                 int i;
 
                 Cmd.Parameters.Clear();
@@ -133,7 +131,6 @@ namespace PririLio
                 for (i = 0; i < parametros.Length; i++)
                 {
                     Cmd.Parameters.Add(parametros[i]);
-                    q++;
                 }
                 Cmd.Connection = myConnection;
                 Cmd.CommandType = CommandType.StoredProcedure;
@@ -195,7 +192,6 @@ namespace PririLio
 			}
 			try
 			{
-				int q = 0;
 				int i=0;
 				outPut = new OdbcParameter("@outPut", OdbcType.Int);
 				outPut.Direction = ParameterDirection.Output;
@@ -207,7 +203,6 @@ namespace PririLio
 				for (i = 0; i < parametros.Length; i++)
 				{	
 					cmd.Parameters.Add(parametros[i]);				
-					q++;
 				}
 				if (ConConexion) Conectar();
 				cmd.Connection = myConnection; 
@@ -231,7 +226,6 @@ namespace PririLio
 			}
 			try
 			{
-				int q = 0;
 				int i=0;
 				
 				CultureInfo us_culture = new CultureInfo("");					
@@ -246,7 +240,6 @@ namespace PririLio
 				for (i = 0; i < parametros.Length; i++)
 				{	
 					cmd.Parameters.Add(parametros[i]);				
-					q++;
 				}
 				cmd.Connection = myConnection;
 				cmd.Transaction = transaction;
@@ -269,7 +262,6 @@ namespace PririLio
 			}
 			try
 			{
-				int q = 0;
 				int i;
 
 
@@ -279,7 +271,6 @@ namespace PririLio
 				{	
 					
 					cmd.Parameters.Add(parametros[i]);					
-					q++;
 				}
 				
 				if (ConConexion) Conectar();
@@ -304,7 +295,6 @@ namespace PririLio
             }
             try
             {
-                int q = 0;
                 int i;
 
                 cmd1.CommandTimeout = 0;
@@ -313,7 +303,6 @@ namespace PririLio
                 {
 
                     cmd1.Parameters.Add(parametros1[i]);
-                    q++;
                 }
 
                 if (ConConexion1) Conectar();
@@ -427,12 +416,10 @@ namespace PririLio
 				
 				Cmd.Parameters.Clear();
 
-				int q = 0;
 
 				for (int i = 0; i < Parametros.Length; i++)
 				{	
 					Cmd.Parameters.Add(Parametros[i]);					
-					q++;
 				}
 
 				Cmd.Connection = myConnection;                
