@@ -21,7 +21,6 @@ namespace PririLio.CapaCaja
             WTIPO = Tipo; WID = id;
             WFECHA = FECHA;
 
-            textBox2.Text = "";
             textBox2.Text = Convert.ToDecimal("0").ToString("N2");
             if (Tipo == "A") Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA WHERE BORRAR = 0 ORDER BY DESCRIPCION", "CONCEPTOS CAJA");
             else Varias.Cargo_Combo(comboConceptos, "select ID_CONCEPTO_CAJA AS C_ID, LTRIM(RTRIM(DESCRIPCION)) AS DESCRIPCION from T_CONCEPTOS_CAJA ORDER BY DESCRIPCION", "CONCEPTOS CAJA");

@@ -46,7 +46,7 @@ namespace PririLio.CapaCaja
         {
             DataTValor.Clear();
             Fecha.MaxDate = DateTime.Now;
-            WFecha = Convert.ToDateTime(Fecha.SelectionStart.Date);     
+            WFecha = Fecha.SelectionStart.Date;     
         }
 
         private void Cargo_Valores()
@@ -107,7 +107,7 @@ namespace PririLio.CapaCaja
                 SqlBase.Close();
             }
 
-            WFecha = Convert.ToDateTime(Fecha.SelectionStart.Date);
+            WFecha = Fecha.SelectionStart.Date;
 
             SqlCadena = "SELECT * FROM CAJA_CHICA, T_CONCEPTOS_CAJA WHERE  CAJA_CHICA.ID_CONCEPTO_CAJA = T_CONCEPTOS_CAJA.ID_CONCEPTO_CAJA AND DAY(FECHA) = @DIA AND MONTH(FECHA) = @MES AND YEAR(FECHA) = @ANIO ORDER BY ID_CAJA_CHICA";
             SqlCommandValor = new SqlCommand(SqlCadena, SqlBase);
@@ -338,7 +338,7 @@ namespace PririLio.CapaCaja
             if (dtABM.CurrentRow.Cells["ID_CONCEPTO_CAJA"].Value.ToString() == "0")
                 return;
 
-            frmCajaABM NuevoCaja = new frmCajaABM("M", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Convert.ToDateTime(Fecha.SelectionStart.Date));
+            frmCajaABM NuevoCaja = new frmCajaABM("M", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Fecha.SelectionStart.Date);
             NuevoCaja.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
             NuevoCaja.ShowDialog();
         }
@@ -356,7 +356,6 @@ namespace PririLio.CapaCaja
             String SqlCadena;
             SqlCadena = "";
             SqlCommand SqlCommandValor;
-            SqlDataReader rValor = null;
             SqlConnection SqlBase = new SqlConnection(Program.Variables.WBaseMG);
 
             Ingreso = 0; Egreso = 0;
@@ -368,7 +367,7 @@ namespace PririLio.CapaCaja
         
             SqlCadena = "INSERT INTO CAJA_CIERRE(FECHA, INGRESOS,  EGRESOS) VALUES (@FECHA, @INGRESOS, @EGRESOS)";
             SqlCommandValor = new SqlCommand(SqlCadena, SqlBase);
-            SqlCommandValor.Parameters.Add("@FECHA", System.Data.SqlDbType.Date).Value = Convert.ToDateTime(Fecha.SelectionStart.Date);
+            SqlCommandValor.Parameters.Add("@FECHA", System.Data.SqlDbType.Date).Value = Fecha.SelectionStart.Date;
             SqlCommandValor.Parameters.Add("@INGRESOS", System.Data.SqlDbType.Decimal).Value = Ingreso;
             SqlCommandValor.Parameters.Add("@EGRESOS", System.Data.SqlDbType.Decimal).Value = Egreso;
             SqlBase.Open();
@@ -389,7 +388,7 @@ namespace PririLio.CapaCaja
 
         private void Alta_Click(object sender, EventArgs e)
         {
-            frmCajaABM NuevoCaja = new frmCajaABM("A", "0", Convert.ToDateTime(Fecha.SelectionStart.Date));
+            frmCajaABM NuevoCaja = new frmCajaABM("A", "0", Fecha.SelectionStart.Date);
             NuevoCaja.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
             NuevoCaja.ShowDialog();
         }
@@ -399,13 +398,13 @@ namespace PririLio.CapaCaja
             if (dtABM.CurrentRow.Cells["ID_CONCEPTO_CAJA"].Value.ToString() == "0")
             {
                 //caja inicio
-                frmCajaInicio NuevoCajaInicio = new frmCajaInicio(Convert.ToDateTime(Fecha.SelectionStart.Date));
+                frmCajaInicio NuevoCajaInicio = new frmCajaInicio(Fecha.SelectionStart.Date);
                 NuevoCajaInicio.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
                 NuevoCajaInicio.ShowDialog();
             }
             else
             {
-                frmCajaABM NuevoCaja = new frmCajaABM("M", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Convert.ToDateTime(Fecha.SelectionStart.Date));
+                frmCajaABM NuevoCaja = new frmCajaABM("M", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Fecha.SelectionStart.Date);
                 NuevoCaja.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
                 NuevoCaja.ShowDialog();
             }
@@ -413,7 +412,7 @@ namespace PririLio.CapaCaja
 
         private void Borrar_Click(object sender, EventArgs e)
         {
-            frmCajaABM BorroCaja = new frmCajaABM("B", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Convert.ToDateTime(Fecha.SelectionStart.Date));
+            frmCajaABM BorroCaja = new frmCajaABM("B", dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString(), Fecha.SelectionStart.Date);
             BorroCaja.FormClosed += new FormClosedEventHandler(frmCajaABM_FormClosed);
             BorroCaja.ShowDialog();
         }
