@@ -42,7 +42,7 @@ namespace PririLio.Clases
                         Linea = dgMensajes.Rows.Add();
                         dgMensajes.Rows[Linea].Cells["Hora"].Value = Hora;
                         dgMensajes.Rows[Linea].Cells["Sobre"].Value = "Editar";
-                        dgMensajes.Rows[Linea].Cells["Mensaje"].Value = DRs.GetString(DRs.GetOrdinal("ACTO")).ToString();
+                        dgMensajes.Rows[Linea].Cells["Mensaje"].Value = DRs.GetString(DRs.GetOrdinal("ACTO"));
                         if (Convert.ToInt32(DRs["C_USUARIO"].ToString()) != Program.Variables.WC_Usuario)
                         {
                             if (Convert.ToBoolean(DRs["LEIDO"].ToString())) dgMensajes.Rows[Linea].Cells["Sobre"].Value = "Leido";

@@ -346,7 +346,7 @@ namespace PririLio.Clases
                     result.Append(line.Substring(0, line.Length) + Environment.NewLine);
             }
 
-            return string.Format("{0}", result);
+            return result.ToString();
         }
 
         public static string RemoveSpecialCharacters(string str)
@@ -399,7 +399,7 @@ namespace PririLio.Clases
             //******************************
             try
             {
-                decimal Valor = Convert.ToDecimal(cadena);
+                Convert.ToDecimal(cadena);
                 return true;
             }
             catch
@@ -418,7 +418,7 @@ namespace PririLio.Clases
 
             try
             {
-                int Valor = Convert.ToInt32(cadena);
+                Convert.ToInt32(cadena);
                 return true;
             }
 
@@ -430,9 +430,7 @@ namespace PririLio.Clases
 
         public static string CtrSql(string str)
         {
-            String s = str;
-            s = s.Replace("'", "''");
-            return s.ToString();
+            return str.Replace("'", "''");
         }
 
         public static bool EsFecha(string fecha)
@@ -441,8 +439,6 @@ namespace PririLio.Clases
             {
                 try
                 {
-                    Convert.ToDateTime(fecha);
-
                     DateTime d = Convert.ToDateTime(fecha);
 
                     int Year = d.Year;
@@ -826,7 +822,7 @@ namespace PririLio.Clases
             string Whoys = "select * from DICCIONARIO WHERE CLAVE = @CLAVE";
 
             SqlCommand Comando = new SqlCommand(Whoys, Conectar);
-            Comando.Parameters.AddWithValue("@CLAVE", (object)Clave ?? "");
+            Comando.Parameters.AddWithValue("@CLAVE", Clave ?? "");
 
 
             Conectar.Open();
@@ -1075,7 +1071,7 @@ namespace PririLio.Clases
             if ((Fecha < Fecha_Menor) || (Fecha > FechaActual))
             {
 
-                MessageBox.Show("Número de escritura debe estar comprendido entre las fechas " + Convert.ToString(Fecha_Menor.ToString("dd/MM/yyyy")) + " - " + Convert.ToString(FechaActual.ToString("dd/MM/yyyy")), "Error Fecha Escritura");
+                MessageBox.Show("Número de escritura debe estar comprendido entre las fechas " + Fecha_Menor.ToString("dd/MM/yyyy") + " - " + FechaActual.ToString("dd/MM/yyyy"), "Error Fecha Escritura");
                 if (FechaActual < Fecha)
                 {
                     if (MessageBox.Show("La fecha de escritura que está ingresando es mayor a la que corresponde." + Environment.NewLine + "¿Continúa?", "Control fecha de escritura FUTURA", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
@@ -1303,7 +1299,7 @@ namespace PririLio.Clases
             int[] value = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
             string ret = String.Empty;
 
-            for (int i = 0; i < 13; i++)
+            for (int i = 0; i < value.Length; i++)
             {
                 while (NumeroC >= value[i])
                 {
