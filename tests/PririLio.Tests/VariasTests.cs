@@ -117,7 +117,7 @@ namespace PririLio.Tests
             else { apertura = ControlAsuntos.Apertura_Asuntos; cierre = ControlAsuntos.Cierre_Asuntos; }
 
             apertura();
-            Assert.Single(Process.GetProcesses().Where(p => p.ProcessName == nombre));
+            Assert.Single(Process.GetProcesses(), p => p.ProcessName == nombre);
             cierre();
             Assert.True(proceso.WaitForExit(5000));
         }
