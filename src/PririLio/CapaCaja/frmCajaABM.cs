@@ -148,7 +148,7 @@ namespace PririLio.CapaCaja
 
         private void textBox2_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (Char.IsNumber(e.KeyChar) || e.KeyChar == 8)
+            if (Char.IsNumber(e.KeyChar) || e.KeyChar == (char)Keys.Back)
                 e.Handled = false;
             else
             {

@@ -425,7 +425,7 @@ namespace PririLio.CapaCaja
         private void dtABM_MouseDown(object sender, MouseEventArgs e)
         {
             if (dtABM.CurrentRow == null) return;
-            if (e.Button.ToString() == "Right")
+            if (e.Button == MouseButtons.Right)
             {
                 switch (dtABM.CurrentRow.Cells["ID_CAJA"].Value.ToString())
                 {
